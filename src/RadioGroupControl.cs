@@ -157,9 +157,9 @@ namespace RadioGroupControl
         {
             if (control == null) { throw new ArgumentNullException("control"); }
             Toggle toggle = control.gameObject.GetComponent<Toggle>();
-            // Removing only detaches the toggle from the group; the change listener and the
-            // hierarchy are left as they are.
-            if (toggle != null) { toggle.group = null; };
+            // Removing detaches the toggle from the group and drops its change listener; the
+            // hierarchy is left as it is.
+            if (toggle != null) { toggle.group = null; toggle.onValueChanged.RemoveListener(this.OnRadioValueChangeEvent); };
         }
 
         /// <summary>

@@ -80,6 +80,8 @@ namespace RadioGroupControl
             Radio radio = AddRadio(false);
             _group.RemoveChild(radio);
             Assert.Null(radio.GetComponent<Toggle>().group);
+            Click(radio, true);
+            Assert.Empty(_events);
             Assert.Throws<ArgumentNullException>(() => _group.RemoveChild(null));
         }
 
