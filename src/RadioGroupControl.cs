@@ -150,10 +150,10 @@ namespace RadioGroupControl
         public override void RemoveChild(IControl control)
         {
             if (control == null) { throw new ArgumentNullException("control"); }
-            this.OnRemovieRadioFromGroup(control);
+            this.OnRemoveRadioFromGroup(control);
         }
 
-        void OnRemovieRadioFromGroup(IControl control)
+        void OnRemoveRadioFromGroup(IControl control)
         {
             if (control == null) { throw new ArgumentNullException("control"); }
             Toggle toggle = control.gameObject.GetComponent<Toggle>();
