@@ -131,7 +131,7 @@ namespace RadioGroupControl
                 if (this._CheckChildToggle(toggle))
                 {
                     toggle.isOn = false;
-                };
+                }
             }
         }
 
@@ -140,9 +140,9 @@ namespace RadioGroupControl
             for (int i = 0; i < this.transform.childCount; i++)
             {
                 Transform child = this.transform.GetChild(i);
-                Toggle toggle = child.GetComponent<Toggle>() as Toggle;
+                Toggle toggle = child.GetComponent<Toggle>();
                 // The toggle being added is skipped so it is never counted as the one already on.
-                if (toggle != null && toggle != addToggle && toggle.isOn) { return true; };
+                if (toggle != null && toggle != addToggle && toggle.isOn) { return true; }
             }
             return false;
         }
@@ -159,7 +159,7 @@ namespace RadioGroupControl
             Toggle toggle = control.gameObject.GetComponent<Toggle>();
             // Removing detaches the toggle from the group and drops its change listener; the
             // hierarchy is left as it is.
-            if (toggle != null) { toggle.group = null; toggle.onValueChanged.RemoveListener(this.OnRadioValueChangeEvent); };
+            if (toggle != null) { toggle.group = null; toggle.onValueChanged.RemoveListener(this.OnRadioValueChangeEvent); }
         }
 
         /// <summary>
