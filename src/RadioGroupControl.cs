@@ -193,10 +193,9 @@ namespace RadioGroupControl
     {
         public IControl Create()
         {
-            OwnBuilt.UI.RadioGroupCreator creator = new OwnBuilt.UI.RadioGroupCreator();
+            RadioGroupCreator creator = new RadioGroupCreator();
             GameObject gameObject = creator.Create();
-            IControl control = this.Mount(gameObject);
-            return control;
+            return this.Mount(gameObject);
         }
 
         public IControl Mount(GameObject controlTemplate)
